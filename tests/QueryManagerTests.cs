@@ -43,6 +43,7 @@ namespace TestReport.Generator.Tests
             Assert.Equal(2, cas[1].ID);
             Assert.Equal(20, cas[1].CIC_ID);
             Assert.Equal("Motore", cas[1].DESC);
+            Assert.Equal(0, cas[0].CIC_ID);
         }
 
         [Fact]
@@ -56,6 +57,7 @@ namespace TestReport.Generator.Tests
             Assert.Equal(new object[] { 1, 10, "Pastiglie", 4, 1, 0, 1, "", "SI", "Rossi" },
                 new object[] { first.ID, first.CIC_ID, first.ML_DESCR, first.QTA, first.RIPR, first.SOST, first.CONT, first.NOTE, first.COMP, first.OPE });
             Assert.Equal("usurati", cds[1].NOTE);
+            Assert.Equal(0, cds[1].QTA);
         }
 
         [Fact]
@@ -70,6 +72,7 @@ namespace TestReport.Generator.Tests
                 new object[] { second.ID, second.CIC_ID, second.LAVORO, second.QTA, second.RIPARAZIONE, second.SOSTITUZIONE, second.CONTROLLO, second.NOTE, second.OPE, second.COMPLETATO });
             Assert.True(als[0].RIPARAZIONE && als[0].COMPLETATO);
             Assert.Equal("", als[0].NOTE);
+            Assert.Equal(0, als[0].QTA);
         }
 
         [Fact]

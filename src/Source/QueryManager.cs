@@ -40,8 +40,8 @@ namespace TestReport.Generator
                     {
                         CA item = new CA();
 
-                        item.ID = Convert.ToInt32(reader[0]);
-                        item.CIC_ID = Convert.ToInt32(reader[1]);
+                        item.ID = Convert.ToInt32(reader[0] is DBNull ? 0 : reader[0]);
+                        item.CIC_ID = Convert.ToInt32(reader[1] is DBNull ? 0 : reader[1]);
                         item.DESC = Convert.ToString(reader[2]);
 
                         result.Add(item);
@@ -81,13 +81,13 @@ namespace TestReport.Generator
                     {
                         CD item = new CD();
 
-                        item.ID = Convert.ToInt32(reader[0]);
-                        item.CIC_ID = Convert.ToInt32(reader[1]);
+                        item.ID = Convert.ToInt32(reader[0] is DBNull ? 0 : reader[0]);
+                        item.CIC_ID = Convert.ToInt32(reader[1] is DBNull ? 0 : reader[1]);
                         item.ML_DESCR = Convert.ToString(reader[2]);
-                        item.QTA = Convert.ToInt32(reader[3]);
-                        item.RIPR = Convert.ToInt32(reader[4]);
-                        item.SOST = Convert.ToInt32(reader[5]);
-                        item.CONT = Convert.ToInt32(reader[6]);
+                        item.QTA = Convert.ToInt32(reader[3] is DBNull ? 0 : reader[3]);
+                        item.RIPR = Convert.ToInt32(reader[4] is DBNull ? 0 : reader[4]);
+                        item.SOST = Convert.ToInt32(reader[5] is DBNull ? 0 : reader[5]);
+                        item.CONT = Convert.ToInt32(reader[6] is DBNull ? 0 : reader[6]);
                         item.NOTE = Convert.ToString(reader[7]);
                         item.COMP = Convert.ToString(reader[8]);
                         item.OPE = Convert.ToString(reader[9]);
@@ -129,10 +129,10 @@ namespace TestReport.Generator
                     {
                         AL item = new AL();
 
-                        item.ID = Convert.ToInt32(reader[0]);
-                        item.CIC_ID = Convert.ToInt32(reader[1]);
+                        item.ID = Convert.ToInt32(reader[0] is DBNull ? 0 : reader[0]);
+                        item.CIC_ID = Convert.ToInt32(reader[1] is DBNull ? 0 : reader[1]);
                         item.LAVORO = Convert.ToString(reader[2]);
-                        item.QTA = Convert.ToInt32(reader[3]);
+                        item.QTA = Convert.ToInt32(reader[3] is DBNull ? 0 : reader[3]);
                         item.RIPARAZIONE = Convert.ToBoolean(Convert.ToString(reader[4]) == "X" ? true : false);
                         item.SOSTITUZIONE = Convert.ToBoolean(Convert.ToString(reader[5]) == "X" ? true : false);
                         item.CONTROLLO = Convert.ToBoolean(Convert.ToString(reader[6]) == "X" ? true : false);
