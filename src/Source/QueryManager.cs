@@ -60,16 +60,16 @@ namespace TestReport.Generator
 
             string pathCD = String.Empty;
 
-            OpenFileDialog ofdCA = new OpenFileDialog()
+            OpenFileDialog ofdCD = new OpenFileDialog()
             {
                 Title = "viewCicliDettaglio",
                 FileName = "viewCicliDettaglio.xls",
                 Filter = "Excel Files|*.xls;*.xlsx;*.xlsm"
             };
 
-            if (ofdCA.ShowDialog() != DialogResult.OK) return null;
+            if (ofdCD.ShowDialog() != DialogResult.OK) return null;
 
-            pathCD = String.Format(connectionString, ofdCA.FileName);
+            pathCD = String.Format(connectionString, ofdCD.FileName);
 
             using (OleDbConnection conn = new OleDbConnection(pathCD))
             {
@@ -106,20 +106,20 @@ namespace TestReport.Generator
         {
             List<AL> result = new List<AL>();
 
-            string pathCD = String.Empty;
+            string pathAL = String.Empty;
 
-            OpenFileDialog ofdCA = new OpenFileDialog()
+            OpenFileDialog ofdAL = new OpenFileDialog()
             {
                 Title = "viewAltreLavorazioniReport",
                 FileName = "viewAltreLavorazioniReport.xls",
                 Filter = "Excel Files|*.xls;*.xlsx;*.xlsm"
             };
 
-            if (ofdCA.ShowDialog() != DialogResult.OK) return null;
+            if (ofdAL.ShowDialog() != DialogResult.OK) return null;
 
-            pathCD = String.Format(connectionString, ofdCA.FileName);
+            pathAL = String.Format(connectionString, ofdAL.FileName);
 
-            using (OleDbConnection conn = new OleDbConnection(pathCD))
+            using (OleDbConnection conn = new OleDbConnection(pathAL))
             {
                 conn.Open();
                 OleDbCommand cmd = new OleDbCommand("select * from [viewAltreLavorazioniReport$]", conn);
